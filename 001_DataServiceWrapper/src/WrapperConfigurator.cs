@@ -40,7 +40,7 @@ namespace DataServiceWrapper
         {
             switch (tipo)
             {
-                case HandlerTypes.GIACENZA:
+                case HandlerTypes.GIACENZA_HANDLER:
                     {
                         return new GiacenzaHandler(connectionDB, URL, userWS, pwdWS);
                     }

@@ -51,5 +51,7 @@ namespace Normenix
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1745027072)]
         public virtual extern void set_Tag([In][Out][MarshalAs(UnmanagedType.BStr)] ref string p0);
+
+        public virtual extern event __CodeTimer_OnTimerEventHandler OnTimer;
     }
 }

@@ -11,7 +11,7 @@ namespace Normenix
     [ComConversionLoss]
     [Guid("AC098496-ECA5-4A41-8FEA-936CC320DC2E")]
     [ComImport]
-    public interface DoubleNullable___v0
+    public interface _DoubleNullable
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1745027076)]
@@ -58,6 +58,12 @@ namespace Normenix
             get;
         }
     }
+    [Guid("AC098496-ECA5-4A41-8FEA-936CC320DC2E")]
+    [CoClass(typeof(DoubleNullableClass))]
+    [ComImport]
+    public interface DoubleNullable : _DoubleNullable
+    {
+    }
     /// <summary>
     /// ClassInterfaceType.None: callers go through the listed interfaces rather than a generated
     /// class interface.
@@ -80,5 +86,34 @@ namespace Normenix
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1745027076)]
         public virtual extern void set_Tag([In][Out][MarshalAs(UnmanagedType.BStr)] ref string p0);
+
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(1745027075)]
+        public virtual extern void set_Value([In][Out][MarshalAs(UnmanagedType.Struct)] ref object p0);
+
+        [DispId(1745027074)]
+        public virtual extern bool IsNull
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(1745027074)]
+            get;
+        }
+
+        [DispId(1745027073)]
+        public virtual extern double ValueToDouble
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(1745027073)]
+            get;
+        }
+
+        [DispId(1745027072)]
+        public virtual extern string ValueToString
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(1745027072)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace Normenix
     [Guid("2D8C304F-3F7C-4EAE-994B-BF36C91F60C9")]
     [TypeLibType(16)]
     [ComImport]
-    public interface DueLayoutCodejock___v0
+    public interface _DueLayoutCodejock
     {
         /// <summary>
         /// coloreTesto is an OLE_COLOR carried as uint and may be omitted. The skin manager is
@@ -71,6 +71,12 @@ namespace Normenix
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1610809359)]
         int IdSchemaColoriAttivoInSpeedyV18_2_0();
+    }
+    [Guid("2D8C304F-3F7C-4EAE-994B-BF36C91F60C9")]
+    [CoClass(typeof(DueLayoutCodejockClass))]
+    [ComImport]
+    public interface DueLayoutCodejock : _DueLayoutCodejock
+    {
     }
     /// <summary>
     /// TypeLibType(11) is FAppObject, FCanCreate and FPreDeclId together. The class can be created

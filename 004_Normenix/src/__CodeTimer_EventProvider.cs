@@ -151,6 +151,42 @@ namespace Normenix
             m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
         }
 
+        event __CodeTimer_OnTimerEventHandler __CodeTimer_Event.OnTimer
+        {
+            add { add_OnTimer(value); }
+            remove { remove_OnTimer(value); }
+        }
+
+        /// <summary>
+        /// The cleanup Dispose runs (a method, as C# cannot override Finalize by name; the GC does
+        /// not run it). Unadvises every sink still held and releases the connection point, ignoring
+        /// failures.
+        /// </summary>
+        private void Finalize()
+        {
+            try
+            {
+                Monitor.Enter(this);
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (__CodeTimer_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
         public void Dispose()
         {
             this.Finalize();

@@ -119,23 +119,24 @@ namespace Due_NETUtilities
             try
             {
                 dataScontrino = DateTime.ParseExact(ArbitraryToDecimalSystem(parti[1], 36).ToString(), "yyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None);
+                // Going through int.TryParse rejects values that fit a long but not an int.
+                if (!int.TryParse(ArbitraryToDecimalSystem(parti[2], 36).ToString(), out numero))
+                {
+                    return false;
+                }
+                numeroScontrino = numero;
+                if (!int.TryParse(ArbitraryToDecimalSystem(parti[3], 36).ToString(), out cassa))
+                {
+                    return false;
+                }
+                idCassa = cassa;
+                return true;
             }
             catch (Exception)
             {
+                // A character outside base 36 in any part, or a part that is not a date.
                 return false;
             }
-            // Going through int.TryParse rejects values that fit a long but not an int.
-            if (!int.TryParse(ArbitraryToDecimalSystem(parti[2], 36).ToString(), out numero))
-            {
-                return false;
-            }
-            numeroScontrino = numero;
-            if (!int.TryParse(ArbitraryToDecimalSystem(parti[3], 36).ToString(), out cassa))
-            {
-                return false;
-            }
-            idCassa = cassa;
-            return true;
         }
     }
 }

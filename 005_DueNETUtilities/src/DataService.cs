@@ -128,7 +128,7 @@ namespace Due_NETUtilities
         /// </summary>
         public bool GetGiacenza(string csvIDMagazzino, string separatore)
         {
-            GiacenzaHandler gh = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.Giacenza);
+            GiacenzaHandler gh = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.GIACENZA_HANDLER);
 
             char[] sep = separatore.ToCharArray();
             if (sep.Length == 0) 
@@ -145,7 +145,7 @@ namespace Due_NETUtilities
 
         public bool GetGiacenzaArticoli(string csvIdArticolo, string separatore)
         {
-            GiacenzaHandler gh = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.Giacenza);
+            GiacenzaHandler gh = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.GIACENZA_HANDLER);
             char[] sep = separatore.ToCharArray();
             if (sep.Length == 0) 
                 return false;
@@ -173,7 +173,7 @@ namespace Due_NETUtilities
                 logger.Debug("GetGiacenzaBarcode -> List barcode:\n" + csvBarcode);
                 logger.Debug("GetGiacenzaBarcode -> List stock:\n" + csvMagazziniById);
 
-                this.ghAsync = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.Giacenza);
+                this.ghAsync = (GiacenzaHandler)this.conf.BuildHandler(HandlerTypes.GIACENZA_HANDLER);
 
                 char[] sep = separatore.ToCharArray();
                 if (sep.Length == 0)
@@ -281,7 +281,7 @@ namespace Due_NETUtilities
                     // A non-numeric warehouse id throws here and is reported by the catch below.
                     string errore = this.ghAsync.GetGiacenza(listaMagazziniByIdAsync.Select(int.Parse).ToList(), true, true);
 
-                    if (this.OnError != null && errore.Length > 0)
+                    if (this.OnError != null && !string.IsNullOrEmpty(errore))
                         OnError(errore);
                 }
                 this.onDownload = false;

@@ -311,11 +311,11 @@ namespace DataServiceWrapper.Handlers
                 }
                 else
                 {
-                    // Each bool result is appended as text, "True" or "False", so a non-empty list
-                    // always makes this branch return a non-null string.
+                    // Each article gets its own rows; a failed save adds a line to ret.
                     foreach (int id in listaArticoliByID)
                     {
-                        ret += SaveGiacenzaArticoliToDB(elencoGiacenzeRetrived, saltaBarcodeInesistenti, id);
+                        if (!SaveGiacenzaArticoliToDB(elencoGiacenzeRetrived.Where(g => g.IdArticolo == id).ToList(), saltaBarcodeInesistenti, id))
+                            ret += "Errore nel salvataggio della giacenza dell'articolo " + id + "\n";
                     }
                 }
                 /* IN BULK MODE __ FINE */
@@ -598,7 +598,7 @@ namespace DataServiceWrapper.Handlers
                 {
                     foreach (int id in listaMagazziniByID)
                     {
-                        ret += SaveGiacenzaToDB(elencoGiacenzeRetrived, saltaBarcodeInesistenti, id);
+                        ret += SaveGiacenzaToDB(elencoGiacenzeRetrived.Where(g => g.IdMagazzino == id).ToList(), saltaBarcodeInesistenti, id);
                     }
                 }
                 /* IN BULK MODE __ FINE */

@@ -1,0 +1,45 @@
+using System.Runtime.InteropServices;
+
+namespace easyPOS10
+{
+    /// <summary>
+    /// Serves the event interface through add_/remove_. Finalize is Dispose's cleanup; not being an
+    /// override (C# allows none beside Dispose's direct call), the GC does not run it.
+    /// </summary>
+    sealed partial class __Comanda_EventProvider
+    {
+        event __Comanda_AggiuntaQtaRigaPrecedenteEventHandler __Comanda_Event.AggiuntaQtaRigaPrecedente
+        { add { add_AggiuntaQtaRigaPrecedente(value); } remove { remove_AggiuntaQtaRigaPrecedente(value); } }
+        event __Comanda_InserimentoNuovaRigaEventHandler __Comanda_Event.InserimentoNuovaRiga
+        { add { add_InserimentoNuovaRiga(value); } remove { remove_InserimentoNuovaRiga(value); } }
+        event __Comanda_NuovoNumeroComandaLocaleEventHandler __Comanda_Event.NuovoNumeroComandaLocale
+        { add { add_NuovoNumeroComandaLocale(value); } remove { remove_NuovoNumeroComandaLocale(value); } }
+        event __Comanda_SetIdUtenteRichiestaStampaEventHandler __Comanda_Event.SetIdUtenteRichiestaStampa
+        { add { add_SetIdUtenteRichiestaStampa(value); } remove { remove_SetIdUtenteRichiestaStampa(value); } }
+        event __Comanda_ForzaRefreshComandaEventHandler __Comanda_Event.ForzaRefreshComanda
+        { add { add_ForzaRefreshComanda(value); } remove { remove_ForzaRefreshComanda(value); } }
+        event __Comanda_GetPietanzaScontoFromUIEventHandler __Comanda_Event.GetPietanzaScontoFromUI
+        { add { add_GetPietanzaScontoFromUI(value); } remove { remove_GetPietanzaScontoFromUI(value); } }
+
+        void Finalize()
+        {
+            lock (this)
+            {
+                try
+                {
+                    if (m_ConnectionPoint != null)
+                    {
+                        foreach (__Comanda_SinkHelper helper in m_aEventSinkHelpers)
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        Marshal.ReleaseComObject(m_ConnectionPoint);
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+        }
+    }
+}
