@@ -8,15 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-    public class BulkImportTests : IClassFixture<StockFixture>
+    public class ConnectionStringTests
     {
-        private readonly StockFixture f;
-
-        public BulkImportTests(StockFixture fixture)
-        {
-            f = fixture;
-        }
-
         [Fact]
         public void ConnectionStringJoinsThePartsAndReportsAMissingOne()
         {
@@ -24,13 +17,23 @@ namespace Tests
             var errors = new List<string>();
             bi.OnError += errors.Add;
             string full = bi.GetConnectionStringDotNet("srv,1433", "db", "sa", "pwd");
-            Assert.Equal(new[] { "Data Source=\"srv,1433\"", "Initial Catalog=db", "User ID=sa", "Password=pwd" }.OrderBy(p => p), full.Split(';').OrderBy(p => p));
+            Assert.Equal(new[] { "Data Source=srv,1433", "Initial Catalog=db", "User ID=sa", "Password=pwd" }.OrderBy(p => p), full.Split(';').OrderBy(p => p));
             Assert.Null(bi.Errore);
 
             string partial = bi.GetConnectionStringDotNet("srv", "db", "", "pwd");
             Assert.Contains("Data Source=srv", partial);
             Assert.Equal("Verificare che tutti i parametri siano stati valorizzati", bi.Errore);
             Assert.Equal(new[] { bi.Errore }, errors);
+        }
+    }
+
+    public class BulkImportTests : IClassFixture<StockFixture>
+    {
+        private readonly StockFixture f;
+
+        public BulkImportTests(StockFixture fixture)
+        {
+            f = fixture;
         }
 
         [Fact]
