@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using ComEventSource;
 using easyPOS10;
 
@@ -19,18 +17,15 @@ namespace Examples
             public override string ToString() => Name;
         }
 
-        static T Provider<T>(EventSource src) => (T)Activator.CreateInstance(typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider,
-            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { src }, null);
-
         static void Raise(EventSource src, Type sink, string name, params object[] args) =>
             Console.WriteLine("  back: " + string.Join(", ", src.Raise(sink.GUID, name, args).Select(o => o is string[] x ? string.Join(" ", x) : o)));
 
         public static void Run(string[] args)
         {
             var src = new EventSource();
-            var order = Provider<__Comanda_Event>(src);
-            var sync = Provider<__SyncroLocalData_Event>(src);
-            var server = Provider<__easyPOSAnagrafiche_Event>(src);
+            var order = Example002.Provider<__Comanda_Event>(src);
+            var sync = Example002.Provider<__SyncroLocalData_Event>(src);
+            var server = Example002.Provider<__easyPOSAnagrafiche_Event>(src);
             Item row = new Item { Name = "row 1" }, dish = new Item { Name = "dish 2" };
             __Comanda_AggiuntaQtaRigaPrecedenteEventHandler a = (ref RigaComanda r, ref double q, ref bool f) => { Console.WriteLine("AggiuntaQtaRigaPrecedente got " + r + ", " + q + ", " + f); q++; f = !f; };
             __Comanda_InserimentoNuovaRigaEventHandler b = (ref double q, ref Pietanza d, ref bool f) => { Console.WriteLine("InserimentoNuovaRiga got " + q + ", " + d + ", " + f); d = dish; };

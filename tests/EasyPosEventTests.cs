@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using ComEventSource;
 using easyPOS10;
 using Xunit;
+using static Tests.ComEvents;
 
 namespace Tests
 {
@@ -16,12 +15,6 @@ namespace Tests
     {
         sealed class Item : RigaComanda, Pietanza
         {
-        }
-
-        static T Provider<T>(EventSource src)
-        {
-            Type provider = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider;
-            return (T)Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { src }, null);
         }
 
         static int Finds(EventSource src, Type sink) => src.Requested.Count(g => g == sink.GUID);
@@ -123,54 +116,18 @@ namespace Tests
         [Fact]
         public void ServerDownEvent()
         {
-            var src = new EventSource();
-            var ev = Provider<__easyPOSAnagrafiche_Event>(src);
-            Guid iid = typeof(__easyPOSAnagrafiche).GUID;
             int calls = 0;
             __easyPOSAnagrafiche_ConnServerIsDownEventHandler h = () => calls++;
-            ev.ConnServerIsDown += h;
-            ev.ConnServerIsDown += h;
-            src.Raise(iid, "ConnServerIsDown");
-            Assert.Equal(2, calls);
-
-            ev.ConnServerIsDown -= h;
-            src.Raise(iid, "ConnServerIsDown");
-            Assert.Equal(3, calls);
-            ev.ConnServerIsDown -= h;
-            Assert.Equal(0, src.SinkCount(iid));
-            ev.ConnServerIsDown += h;
-            ev.ConnServerIsDown += h;
-            Assert.Equal(2, Finds(src, typeof(__easyPOSAnagrafiche)));
-            ((IDisposable)ev).Dispose();
-            Assert.Equal(0, src.SinkCount(iid));
-        }
-
-        static int DispId(MethodInfo m) => m.GetCustomAttribute<DispIdAttribute>().Value;
-
-        static void Joined<T>(Type sink, string provider, Action<T> add)
-        {
-            var a = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>();
-            Assert.Equal(sink, a.SourceInterface);
-            Assert.Equal(provider, a.EventProvider.Name);
-            var src = new EventSource();
-            add(Provider<T>(src));
-            Assert.Equal(new[] { sink.GUID }, src.Requested);
+            AssertSingleEventLifecycle<__easyPOSAnagrafiche_Event>(typeof(__easyPOSAnagrafiche), "ConnServerIsDown", ev => ev.ConnServerIsDown += h, ev => ev.ConnServerIsDown -= h, () => calls);
         }
 
         [Fact]
         public void ClassesAndEventInterfacesAreJoined()
         {
-            foreach (Type cls in new[] { typeof(AnagraficaScontiClass), typeof(BancaClienteClass), typeof(BuonoPastoClass) })
-            {
-                Type coItf = cls.GetInterfaces().Single(i => i.IsDefined(typeof(CoClassAttribute)));
-                Assert.Equal(cls, coItf.GetCustomAttribute<CoClassAttribute>().CoClass);
-                InterfaceMapping map = cls.GetInterfaceMap(coItf.GetInterfaces().Single());
-                Assert.Equal(cls.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance).Length, map.TargetMethods.Distinct().Count(m => m.DeclaringType == cls));
-                Assert.Equal(map.InterfaceMethods.Select(DispId), map.TargetMethods.Select(DispId));
-            }
-            Joined<__Comanda_Event>(typeof(__Comanda), "__Comanda_EventProvider", ev => ev.ForzaRefreshComanda += () => { });
-            Joined<__SyncroLocalData_Event>(typeof(__SyncroLocalData), "__SyncroLocalData_EventProvider", ev => ev.SyncroEnd += () => { });
-            Joined<__easyPOSAnagrafiche_Event>(typeof(__easyPOSAnagrafiche), "__easyPOSAnagrafiche_EventProvider", ev => ev.ConnServerIsDown += () => { });
+            AssertClassesJoined(typeof(AnagraficaScontiClass), typeof(BancaClienteClass), typeof(BuonoPastoClass));
+            AssertEventJoined<__Comanda_Event>(typeof(__Comanda), ev => ev.ForzaRefreshComanda += () => { });
+            AssertEventJoined<__SyncroLocalData_Event>(typeof(__SyncroLocalData), ev => ev.SyncroEnd += () => { });
+            AssertEventJoined<__easyPOSAnagrafiche_Event>(typeof(__easyPOSAnagrafiche), ev => ev.ConnServerIsDown += () => { });
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using ComEventSource;
 using PrinterDriverV10;
 using Xunit;
+using static Tests.ComEvents;
 
 namespace Tests
 {
@@ -14,43 +12,6 @@ namespace Tests
     /// </summary>
     public class PrinterDriverEventTests
     {
-        internal static T Provider<T>(EventSource src)
-        {
-            Type provider = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider;
-            return (T)Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { src }, null);
-        }
-
-        static int? DispId(MethodInfo m) => m.GetCustomAttribute<DispIdAttribute>()?.Value;
-
-        /// <summary>Each class's coclass interface names it; every member of the class implements one with the same DispId.</summary>
-        internal static void AssertClassesJoined(params Type[] classes)
-        {
-            foreach (Type cls in classes)
-            {
-                Type coItf = cls.GetInterfaces().Single(i => i.IsDefined(typeof(CoClassAttribute)));
-                Assert.Equal(cls, coItf.GetCustomAttribute<CoClassAttribute>().CoClass);
-                var targets = new List<MethodInfo>();
-                foreach (Type itf in coItf.GetInterfaces())
-                {
-                    InterfaceMapping map = cls.GetInterfaceMap(itf);
-                    Assert.Equal(map.InterfaceMethods.Select(DispId), map.TargetMethods.Select(DispId));
-                    targets.AddRange(map.TargetMethods);
-                }
-                Assert.Empty(cls.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance).Except(targets));
-            }
-        }
-
-        /// <summary>The event interface names its sink interface and provider, and the provider asks for the sink's IID.</summary>
-        internal static void AssertEventJoined<T>(Type sink, Action<T> add)
-        {
-            var a = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>();
-            Assert.Equal(sink, a.SourceInterface);
-            Assert.Equal(typeof(T).Name + "Provider", a.EventProvider.Name);
-            var src = new EventSource();
-            add(Provider<T>(src));
-            Assert.Equal(new[] { sink.GUID }, src.Requested);
-        }
-
         [Fact]
         public void PrinterEvents()
         {
