@@ -1,6 +1,4 @@
 using System;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using ComEventSource;
 using PrinterDriverV10;
 
@@ -11,17 +9,10 @@ namespace Examples
     /// </summary>
     public static class Example002
     {
-        /// <summary>Creates the event interface's provider on the source, as the runtime does on Windows.</summary>
-        internal static T Provider<T>(EventSource src)
-        {
-            Type provider = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider;
-            return (T)Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { src }, null);
-        }
-
         public static void Run(string[] args)
         {
             var src = new EventSource();
-            var ev = Provider<__OPOSFreeDriver_Event>(src);
+            var ev = src.Provider<__OPOSFreeDriver_Event>();
             Guid iid = typeof(__OPOSFreeDriver).GUID;
             __OPOSFreeDriver_ErroreStampanteEventHandler a = (ref ErroreStampante e) => { Console.WriteLine("ErroreStampante: " + e); e = ErroreStampante.err_NessunErrore; };
             __OPOSFreeDriver_stampaCompletataEventHandler b = () => Console.WriteLine("stampaCompletata");

@@ -23,9 +23,9 @@ namespace Examples
         public static void Run(string[] args)
         {
             var src = new EventSource();
-            var order = Example002.Provider<__Comanda_Event>(src);
-            var sync = Example002.Provider<__SyncroLocalData_Event>(src);
-            var server = Example002.Provider<__easyPOSAnagrafiche_Event>(src);
+            var order = src.Provider<__Comanda_Event>();
+            var sync = src.Provider<__SyncroLocalData_Event>();
+            var server = src.Provider<__easyPOSAnagrafiche_Event>();
             Item row = new Item { Name = "row 1" }, dish = new Item { Name = "dish 2" };
             __Comanda_AggiuntaQtaRigaPrecedenteEventHandler a = (ref RigaComanda r, ref double q, ref bool f) => { Console.WriteLine("AggiuntaQtaRigaPrecedente got " + r + ", " + q + ", " + f); q++; f = !f; };
             __Comanda_InserimentoNuovaRigaEventHandler b = (ref double q, ref Pietanza d, ref bool f) => { Console.WriteLine("InserimentoNuovaRiga got " + q + ", " + d + ", " + f); d = dish; };

@@ -12,8 +12,8 @@ namespace Examples
         public static void Run(string[] args)
         {
             var src = new EventSource();
-            var timer = Example002.Provider<__CodeTimer_Event>(src);
-            var combo = Example002.Provider<__Due_ComboEvent_Event>(src);
+            var timer = src.Provider<__CodeTimer_Event>();
+            var combo = src.Provider<__Due_ComboEvent_Event>();
             __CodeTimer_OnTimerEventHandler t = () => Console.WriteLine("OnTimer");
             __Due_ComboEvent_isOKEventHandler k = () => Console.WriteLine("isOK");
             timer.OnTimer += t;

@@ -23,7 +23,7 @@ namespace Tests
         public void OrderEvents()
         {
             var src = new EventSource();
-            var ev = Provider<__Comanda_Event>(src);
+            var ev = src.Provider<__Comanda_Event>();
             Guid iid = typeof(__Comanda).GUID;
             var log = new List<string>();
             Item row = new Item(), dish = new Item();
@@ -70,7 +70,7 @@ namespace Tests
         public void LocalDataSyncEvents()
         {
             var src = new EventSource();
-            var ev = Provider<__SyncroLocalData_Event>(src);
+            var ev = src.Provider<__SyncroLocalData_Event>();
             Guid iid = typeof(__SyncroLocalData).GUID;
             var log = new List<string>();
             Array list = new[] { 1, 2 };

@@ -16,7 +16,7 @@ namespace Tests
         public void PrinterEvents()
         {
             var src = new EventSource();
-            var ev = Provider<__OPOSFreeDriver_Event>(src);
+            var ev = src.Provider<__OPOSFreeDriver_Event>();
             Guid iid = typeof(__OPOSFreeDriver).GUID;
             var log = new List<string>();
             __OPOSFreeDriver_ErroreStampanteEventHandler a = (ref ErroreStampante e) => { log.Add("A" + (int)e); e = ErroreStampante.err_NessunErrore; };

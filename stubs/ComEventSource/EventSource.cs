@@ -1,6 +1,8 @@
 // Stand-in for a COM server's event source (connection-point container); no COM server can be had here.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 
 namespace ComEventSource
@@ -34,6 +36,16 @@ namespace ComEventSource
                     points.Add(iid, cp = new ConnectionPoint(this, iid));
                 return cp;
             }
+        }
+
+        /// <summary>
+        /// Creates the provider that the event interface T names in [ComEventInterface], on this source: the runtime's
+        /// part when a caller subscribes through T, which Mono does not do.
+        /// </summary>
+        public T Provider<T>()
+        {
+            Type provider = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider;
+            return (T)Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
         }
 
         /// <summary>Number of sinks advised on the IID's connection point (0 if none).</summary>

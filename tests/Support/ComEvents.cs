@@ -9,16 +9,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The runtime's part that Mono lacks (creating an event interface's provider), and the checks shared by the interop parts' tests.
+    /// The checks shared by the interop parts' tests.
     /// </summary>
     public static class ComEvents
     {
-        public static T Provider<T>(EventSource src)
-        {
-            Type provider = typeof(T).GetCustomAttribute<ComEventInterfaceAttribute>().EventProvider;
-            return (T)Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { src }, null);
-        }
-
         private static int? DispId(MethodInfo m) => m.GetCustomAttribute<DispIdAttribute>()?.Value;
 
         /// <summary>Each class's coclass interface names it; every member of the class implements one with the same DispId.</summary>
@@ -46,7 +40,7 @@ namespace Tests
             Assert.Equal(sink, a.SourceInterface);
             Assert.Equal(typeof(T).Name + "Provider", a.EventProvider.Name);
             var src = new EventSource();
-            add(Provider<T>(src));
+            add(src.Provider<T>());
             Assert.Equal(new[] { sink.GUID }, src.Requested);
         }
 
@@ -54,7 +48,7 @@ namespace Tests
         public static void AssertSingleEventLifecycle<T>(Type sink, string name, Action<T> add, Action<T> remove, Func<int> calls)
         {
             var src = new EventSource();
-            T ev = Provider<T>(src);
+            T ev = src.Provider<T>();
             Guid iid = sink.GUID;
             add(ev);
             add(ev);
