@@ -522,7 +522,8 @@ namespace PrinterDriverV10
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            // C# calls no Finalize by name; Invoke dispatches virtually to this type's finalizer.
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }

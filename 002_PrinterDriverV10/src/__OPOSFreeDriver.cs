@@ -71,11 +71,10 @@ namespace PrinterDriverV10
         event __OPOSFreeDriver_cartaInEsaurimentoEventHandler __OPOSFreeDriver_Event.cartaInEsaurimento { add { add_cartaInEsaurimento(value); } remove { remove_cartaInEsaurimento(value); } }
 
         /// <summary>
-        /// The cleanup Dispose runs. C# cannot override Finalize by name, and a destructor would
-        /// clash with this method, so the GC does not run it: a provider not disposed stays advised.
-        /// Unadvises every sink still held, releases the connection point, swallows failures.
+        /// The finalizer, which Dispose runs too: unadvises every sink still held, releases the
+        /// connection point, swallows failures.
         /// </summary>
-        private void Finalize()
+        ~__OPOSFreeDriver_EventProvider()
         {
             bool _Lock = false;
             try

@@ -3,8 +3,7 @@ using System.Runtime.InteropServices;
 namespace easyPOS10
 {
     /// <summary>
-    /// Serves the event interface through add_/remove_. Finalize is Dispose's cleanup; not being an
-    /// override (C# allows none beside Dispose's direct call), the GC does not run it.
+    /// Serves the event interface through add_/remove_. The finalizer is Dispose's cleanup too.
     /// </summary>
     sealed partial class __Comanda_EventProvider
     {
@@ -21,7 +20,7 @@ namespace easyPOS10
         event __Comanda_GetPietanzaScontoFromUIEventHandler __Comanda_Event.GetPietanzaScontoFromUI
         { add { add_GetPietanzaScontoFromUI(value); } remove { remove_GetPietanzaScontoFromUI(value); } }
 
-        void Finalize()
+        ~__Comanda_EventProvider()
         {
             lock (this)
             {

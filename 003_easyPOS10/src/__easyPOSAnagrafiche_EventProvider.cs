@@ -3,15 +3,14 @@ using System.Runtime.InteropServices;
 namespace easyPOS10
 {
     /// <summary>
-    /// Serves the event interface through add_/remove_. Finalize is Dispose's cleanup; not being an
-    /// override (C# allows none beside Dispose's direct call), the GC does not run it.
+    /// Serves the event interface through add_/remove_. The finalizer is Dispose's cleanup too.
     /// </summary>
     sealed partial class __easyPOSAnagrafiche_EventProvider
     {
         event __easyPOSAnagrafiche_ConnServerIsDownEventHandler __easyPOSAnagrafiche_Event.ConnServerIsDown
         { add { add_ConnServerIsDown(value); } remove { remove_ConnServerIsDown(value); } }
 
-        void Finalize()
+        ~__easyPOSAnagrafiche_EventProvider()
         {
             lock (this)
             {

@@ -105,7 +105,8 @@ namespace easyPOS10
 
         public void Dispose()
         {
-            Finalize();
+            // C# calls no Finalize by name; Invoke dispatches virtually to this type's finalizer.
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

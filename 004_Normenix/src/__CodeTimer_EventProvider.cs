@@ -158,11 +158,10 @@ namespace Normenix
         }
 
         /// <summary>
-        /// The cleanup Dispose runs (a method, as C# cannot override Finalize by name; the GC does
-        /// not run it). Unadvises every sink still held and releases the connection point, ignoring
-        /// failures.
+        /// The finalizer, which Dispose runs too: unadvises every sink still held and releases the
+        /// connection point, ignoring failures.
         /// </summary>
-        private void Finalize()
+        ~__CodeTimer_EventProvider()
         {
             try
             {
@@ -189,7 +188,8 @@ namespace Normenix
 
         public void Dispose()
         {
-            this.Finalize();
+            // C# calls no Finalize by name; Invoke dispatches virtually to this type's finalizer.
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }
