@@ -109,7 +109,13 @@ namespace Tests
             f.Reset(StockFixture.Local(1, "X", 99, 1) + StockFixture.Local(3, "Y", 98, 2));
             Assert.Null(f.Handler().GetGiacenza(new List<int> { 1, 2 }, false, true));
             Assert.Equal(new[] { "1:A:10:5", "1:B:11:6", "1:D:13:1", "2:A:10:7", "2:C:12:8", "3:Y:98:2" }, f.Rows());
+
+            f.Reset(StockFixture.Local(1, "A", 10, 1));
+            Assert.Null(f.Handler().GetGiacenza(new List<int>(), false, true));
+            Assert.Equal(AllRemote, f.Rows());
         }
+
+        private static readonly string[] AllRemote = { "1:A:10:5", "1:B:11:6", "1:D:13:1", "2:A:10:7", "2:C:12:8", "3:B:11:9" };
 
         [Fact]
         public void GetGiacenzaByIdsWithoutCancellaUpsertsEachWarehouseAndSkipsMissingBarcodes()
@@ -134,9 +140,17 @@ namespace Tests
         [Fact]
         public void GetGiacenzaExceptIDLIstBringsEveryOtherWarehouse()
         {
-            f.Reset(StockFixture.Local(1, "X", 99, 1));
-            Assert.Null(f.Handler().GetGiacenzaExceptIDLIst(new List<int> { 1 }, false, true));
-            Assert.Equal(new[] { "2:A:10:7", "2:C:12:8", "3:B:11:9" }, f.Rows());
+            string local = StockFixture.Local(1, "X", 99, 1) + StockFixture.Local(2, "A", 10, 1);
+            foreach (bool cancella in new[] { true, false })
+            {
+                f.Reset(local);
+                Assert.Null(f.Handler().GetGiacenzaExceptIDLIst(new List<int> { 1 }, false, cancella));
+                Assert.Equal(new[] { "1:X:99:1", "2:A:10:7", "2:C:12:8", "3:B:11:9" }, f.Rows());
+            }
+
+            f.Reset();
+            Assert.Null(f.Handler().GetGiacenzaExceptIDLIst(new List<int>(), false, true));
+            Assert.Equal(AllRemote, f.Rows());
         }
 
         [Fact]
@@ -146,9 +160,9 @@ namespace Tests
             Assert.Null(f.Handler().GetGiacenzaArticoli(new List<int> { 11, 12 }, true, true));
             Assert.Equal(new[] { "1:B:11:6", "2:C:12:8", "3:B:11:9" }, f.Rows());
 
-            f.Reset(StockFixture.Local(2, "C", 12, 4));
-            Assert.Null(f.Handler().GetGiacenzaArticoli(new List<int> { 12, 13 }, true, false));
-            Assert.Equal(new[] { "2:C:12:8" }, f.Rows());
+            f.Reset(StockFixture.Local(2, "C", 12, 4) + StockFixture.Local(1, "B", 11, 1));
+            Assert.Null(f.Handler().GetGiacenzaArticoli(new List<int> { 11, 12, 13 }, true, false));
+            Assert.Equal(new[] { "1:B:11:6", "2:C:12:8", "3:B:11:9" }, f.Rows());
         }
 
         [Fact]
@@ -171,7 +185,7 @@ namespace Tests
         [Fact]
         public void ErrorPathsReturnTheirTexts()
         {
-            f.Reset();
+            f.Reset(StockFixture.Local(1, "A", 10, 1));
             var conf = new WrapperConfigurator();
             var noUrl = (IGiacenzaHandler)conf.BuildHandler(HandlerTypes.GIACENZA_HANDLER);
             Assert.Equal("Non è stato impostato l'URL del web service da richiamare", noUrl.GetGiacenza(new List<int> { 1 }, false, true));
@@ -183,7 +197,9 @@ namespace Tests
 
             string refused = f.Handler(pwd: "wrong").GetGiacenza(new List<int> { 1 }, false, true);
             Assert.StartsWith("Errore generale nel salvataggio dei dati di giacenza.", refused);
-            Assert.Empty(f.Rows());
+            refused = f.Handler(pwd: "wrong").GetGiacenzaArticoliByBarcode(new List<string> { "A" }, new List<string> { "1" }, true);
+            Assert.StartsWith("Errore generale nel salvataggio dei dati di giacenza per articolo.", refused);
+            Assert.Equal(new[] { "1:A:10:1" }, f.Rows());
         }
     }
 }

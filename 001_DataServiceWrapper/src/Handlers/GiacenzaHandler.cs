@@ -52,7 +52,7 @@ namespace DataServiceWrapper.Handlers
         /// <summary>
         /// Both arguments must already be quoted, comma-separated SQL lists, e.g. art = "'A','B'"
         /// and IdMag = "'1','2'". Only rows matching both lists are removed. Errors are logged and
-        /// not reported to the caller.
+        /// thrown on, so the caller does not insert beside rows it could not delete.
         /// </summary>
         private void DeleteGiacenzaByBarcodeArticoloAndIdMagazzino(string art, string IdMag)
         {
@@ -74,6 +74,7 @@ namespace DataServiceWrapper.Handlers
             catch (Exception ex)
             {
                 logger.Error("DeleteGiacenzaByBarcodeArticolo -> ERRORE:\n" + ex.Message);
+                throw;
             }
         }
 
@@ -109,7 +110,8 @@ namespace DataServiceWrapper.Handlers
 
                 foreach (string id in listaArticoliByBarcode)
                 {
-                    url += "Barcode eq '"+id+"' or ";
+                    // OData doubles a quote inside a string literal, as SQL does.
+                    url += "Barcode eq '"+EscapeSqlString(id)+"' or ";
                     // The same barcodes are collected a second time, quoted and escaped, as the
                     // SQL list for the delete.
                     barcode += "'" + EscapeSqlString(id) + "'"+",";
@@ -133,16 +135,13 @@ namespace DataServiceWrapper.Handlers
                 {
                     // In the URL the ids go in unquoted, as numbers. In the SQL list above they
                     // are quoted.
-                    url += "IdMagazzino eq " + id + " or ";
+                    url += "IdMagazzino eq " + int.Parse(id) + " or ";
                 }
                 // With barcodes A, B and warehouses 1, 2, the result is
                 // "tabGiacenze?$filter=(Barcode eq 'A' or Barcode eq 'B' ) and (IdMagazzino eq 1
                 // or IdMagazzino eq 2 )".
                 url = url.Substring(0, url.Length - 3);
                 url += ")";
-                // Local rows are removed before the request is sent, so a failed download leaves
-                // them deleted.
-                DeleteGiacenzaByBarcodeArticoloAndIdMagazzino(barcode, idMag);
                 request = new RestRequest(url, Method.GET);
 
                 var response = client.Execute(request);
@@ -151,6 +150,9 @@ namespace DataServiceWrapper.Handlers
                 // handles it.
                 obj = JsonConvert.DeserializeObject<OData>(response.Content);
                 elencoGiacenzeRetrived.AddRange(obj.Value);
+                // Local rows are removed only once the download has succeeded, so a failed one
+                // leaves them as they were.
+                DeleteGiacenzaByBarcodeArticoloAndIdMagazzino(barcode, idMag);
 
                 logger.Info("Numero record ritornati: " + obj.Value.Count);
                 logger.Info(DateTime.Now.ToLongTimeString());
@@ -212,7 +214,7 @@ namespace DataServiceWrapper.Handlers
                
                 foreach (string mag in listaMagazziniByDescrizione)
                 {
-                    url += "Magazzino eq '" + mag + "' or ";
+                    url += "Magazzino eq '" + EscapeSqlString(mag) + "' or ";
                 }
                 // Cuts the trailing " or " (4 chars), e.g. "Magazzino eq 'A' or " becomes
                 // "Magazzino eq 'A'".
@@ -265,9 +267,9 @@ namespace DataServiceWrapper.Handlers
         }
 
         /// <summary>
-        /// Sends one request per article id. With cancellaByArticolo, each article's local rows are
-        /// deleted after its download and everything is bulk-inserted at the end; without it, rows
-        /// are upserted per article. Returns null when no text was collected.
+        /// Sends one request per article id. With cancellaByArticolo, once every download has
+        /// succeeded the articles' local rows are deleted and everything is bulk-inserted; without
+        /// it, rows are upserted per article. Returns null when no text was collected.
         /// </summary>
         public string GetGiacenzaArticoli(List<int> listaArticoliByID, bool saltaBarcodeInesistenti,bool cancellaByArticolo)
         {
@@ -293,20 +295,18 @@ namespace DataServiceWrapper.Handlers
                     var response = client.Execute(request);
                     var obj = JsonConvert.DeserializeObject<OData>(response.Content);
                     elencoGiacenzeRetrived.AddRange(obj.Value);
-                   
-                    // If a later request throws, the articles already deleted stay deleted and
-                    // nothing is inserted.
-                    if (cancellaByArticolo)
-                    {
-                        DeleteGiacenzaByIDArticolo(id);
-                    }
-
                 }
 
 
                 /* IN BULK MODE __ INIZIO */
                 if (cancellaByArticolo)
                 {
+                    // A failed request has already thrown, so no article is deleted unless all
+                    // were downloaded.
+                    foreach (int id in listaArticoliByID)
+                    {
+                        DeleteGiacenzaByIDArticolo(id);
+                    }
                     ret += SaveGiacenzaToDBInBulkMode(elencoGiacenzeRetrived);
                 }
                 else
@@ -334,9 +334,10 @@ namespace DataServiceWrapper.Handlers
 
         
         /// <summary>
-        /// Upserts each row keyed by IdArticolo = artID and Barcode. An insert takes IdMagazzino
-        /// from the row but IdArticolo from artID. A failing row is logged and skipped. The method
-        /// returns false only when the connection or the loop itself fails.
+        /// Upserts each row keyed by IdArticolo = artID, the row's IdMagazzino and Barcode. An insert
+        /// takes IdMagazzino from the row but IdArticolo from artID. A failing row is logged and
+        /// skipped. The method returns false only when the connection, a lookup or the loop itself
+        /// fails.
         /// </summary>
         private bool SaveGiacenzaArticoliToDB(List<tabGiacenze> listaGiacenze, bool saltaBarcodeInesistenti, int artID)
         {
@@ -373,7 +374,7 @@ namespace DataServiceWrapper.Handlers
 
                             // This reuses comm and overwrites its CommandText, so the text must be
                             // set again before each execute.
-                            int? giacID = IsProdottoPresenteByArticoloID(comm, giacVar.Barcode, artID);
+                            int? giacID = IsProdottoPresenteByArticoloID(comm, giacVar.Barcode, artID, giacVar.IdMagazzino);
 
                             if (giacID.HasValue) //UPDATE
                             {
@@ -462,16 +463,16 @@ namespace DataServiceWrapper.Handlers
         }
 
         /// <summary>
-        /// Returns the first matching IdGiacenza, or null when there is none. A failed lookup also
-        /// yields null, so the caller then attempts an insert.
+        /// Returns the first IdGiacenza for this article, warehouse and barcode, or null when there
+        /// is none. A failed lookup throws, so the caller does not insert a second row.
         /// </summary>
-        private int? IsProdottoPresenteByArticoloID(SqlCommand command, string barcode, int artID)
+        private int? IsProdottoPresenteByArticoloID(SqlCommand command, string barcode, int artID, int magID)
         {
             int? ret;
             try
             {
                 command.CommandType = CommandType.Text;
-                command.CommandText = "select IdGiacenza from dbo.tabGiacenze where IdArticolo=" + artID + " and BarCode='" + EscapeSqlString(barcode) + "'";
+                command.CommandText = "select IdGiacenza from dbo.tabGiacenze where IdArticolo=" + artID + " and IdMagazzino=" + magID + " and BarCode='" + EscapeSqlString(barcode) + "'";
                 using (SqlDataReader rdr = command.ExecuteReader())
                 {
                     if (rdr.Read())
@@ -487,13 +488,14 @@ namespace DataServiceWrapper.Handlers
             catch (Exception ex)
             {
                 logger.Error("IsProdottoPresenteByArticoloID -> ERRORE GENERALE:\n" + ex.Message);
-                ret = null;
+                throw;
             }
             return ret;
         }
 
         /// <summary>
-        /// Errors are only logged, so the caller goes on to insert even if this delete failed.
+        /// Errors are logged and thrown on, so the caller does not insert beside rows it could not
+        /// delete.
         /// </summary>
         private void DeleteGiacenzaByIDArticolo(int artID)
         {
@@ -515,6 +517,7 @@ namespace DataServiceWrapper.Handlers
             catch (Exception ex)
             {
                 logger.Error("DeleteGiacenzaByIDArticolo -> ERRORE:\n" + ex.Message);
+                throw;
             }
         }
 
@@ -546,10 +549,10 @@ namespace DataServiceWrapper.Handlers
         }
 
         /// <summary>
-        /// With a null or empty list the whole remote table is downloaded. It is saved only when
-        /// cancellaByMagazzino is set, and then nothing is deleted first. Without that flag, an
-        /// empty list saves nothing and a null list ends in the general error. Returns null when no
-        /// text was collected.
+        /// With a null or empty list the whole remote table is downloaded and stands for every
+        /// warehouse it holds. With cancellaByMagazzino, once every download has succeeded those
+        /// warehouses' local rows are deleted and the downloaded rows bulk-inserted; without it,
+        /// each warehouse is upserted. Returns null when no text was collected.
         /// </summary>
         public string GetGiacenza(List<int> listaMagazziniByID, bool saltaBarcodeInesistenti, bool cancellaByMagazzino)
         {
@@ -572,6 +575,7 @@ namespace DataServiceWrapper.Handlers
                     var response = client.Execute(request);
 
                     elencoGiacenzeRetrived = JsonConvert.DeserializeObject<OData>(response.Content).Value;
+                    listaMagazziniByID = elencoGiacenzeRetrived.Select(g => g.IdMagazzino).Distinct().ToList();
                 }
                 else
                 {
@@ -581,17 +585,17 @@ namespace DataServiceWrapper.Handlers
                         var response = client.Execute(request);
                         var obj = JsonConvert.DeserializeObject<OData>(response.Content);
                             elencoGiacenzeRetrived.AddRange(obj.Value);
-                        // Each warehouse is deleted only after its own download succeeds. A later
-                        // failure leaves the earlier warehouses emptied and not refilled.
-                        if (cancellaByMagazzino)
-                        {
-                            DeleteGiacenzaByIDMagazzino(id);
-                        }
                     }
                 }
                 /* IN BULK MODE __ INIZIO */
                 if (cancellaByMagazzino)
                 {
+                    // A failed request has already thrown, so no warehouse is deleted unless all
+                    // were downloaded.
+                    foreach (int id in listaMagazziniByID)
+                    {
+                        DeleteGiacenzaByIDMagazzino(id);
+                    }
                     ret += SaveGiacenzaToDBInBulkMode(elencoGiacenzeRetrived);
                 }
                 else
@@ -617,9 +621,10 @@ namespace DataServiceWrapper.Handlers
 
 
         /// <summary>
-        /// Downloads the rows of every warehouse not in the list. With cancellaByMagazzino, the
-        /// local rows of the listed warehouses are deleted and the downloaded rows are
-        /// bulk-inserted.
+        /// Downloads the rows of every warehouse not in the list (all of them when the list is null
+        /// or empty). With cancellaByMagazzino, the local rows of the downloaded warehouses are
+        /// deleted and the downloaded rows bulk-inserted; without it, each downloaded warehouse is
+        /// upserted. The listed warehouses are left as they are.
         /// </summary>
         public string GetGiacenzaExceptIDLIst(List<int> listaMagazziniByID, bool saltaBarcodeInesistenti, bool cancellaByMagazzino)
         {
@@ -633,28 +638,23 @@ namespace DataServiceWrapper.Handlers
 
                 var client = new RestClient(this.URL);
                 client.Authenticator = new HttpBasicAuthenticator(this.userWS, this.pwdWS);
-                // In this branch the downloaded list is not saved, and the method returns null.
+                List<tabGiacenze> elencoGiacenzeRetrived;
                 if (listaMagazziniByID == null || listaMagazziniByID.Count == 0)
                 {
                     var request = new RestRequest("tabGiacenze", Method.GET);
                     var response = client.Execute(request);
 
-                    List<tabGiacenze> elencoGiacenzeRetrived = JsonConvert.DeserializeObject<OData>(response.Content).Value;
+                    elencoGiacenzeRetrived = JsonConvert.DeserializeObject<OData>(response.Content).Value;
 
                 }
                 else
                 {
 
-                    List<tabGiacenze> elencoGiacenzeRetrived = new List<tabGiacenze>();
+                    elencoGiacenzeRetrived = new List<tabGiacenze>();
                     string url = "tabGiacenze?$filter=IdMagazzino ne ";
                     foreach (int id in listaMagazziniByID)
                     {
                         url +=  id + " and IdMagazzino ne ";
-
-                        if (cancellaByMagazzino)
-                        {
-                            DeleteGiacenzaByIDMagazzino(id);
-                        }
                     }
                     // Cuts the trailing " and IdMagazzino ne " (20 chars). Ids 1, 2 give
                     // "tabGiacenze?$filter=IdMagazzino ne 1 and IdMagazzino ne 2".
@@ -663,21 +663,27 @@ namespace DataServiceWrapper.Handlers
                     var response = client.Execute(request);
                     var obj = JsonConvert.DeserializeObject<OData>(response.Content);
                     elencoGiacenzeRetrived.AddRange(obj.Value);
-
-                    /* IN BULK MODE __ INIZIO */
-                    if (cancellaByMagazzino)
-                    {
-                        ret += SaveGiacenzaToDBInBulkMode(elencoGiacenzeRetrived);
-                    }
-                    else
-                    {
-                        foreach (int id in listaMagazziniByID)
-                        {
-                            ret += SaveGiacenzaToDB(elencoGiacenzeRetrived, saltaBarcodeInesistenti, id);
-                        }
-                    }
-                    /* IN BULK MODE __ FINE */
                 }
+
+                // The downloaded warehouses, not the listed ones, are replaced or updated.
+                List<int> magazziniScaricati = elencoGiacenzeRetrived.Select(g => g.IdMagazzino).Distinct().ToList();
+                /* IN BULK MODE __ INIZIO */
+                if (cancellaByMagazzino)
+                {
+                    foreach (int id in magazziniScaricati)
+                    {
+                        DeleteGiacenzaByIDMagazzino(id);
+                    }
+                    ret += SaveGiacenzaToDBInBulkMode(elencoGiacenzeRetrived);
+                }
+                else
+                {
+                    foreach (int id in magazziniScaricati)
+                    {
+                        ret += SaveGiacenzaToDB(elencoGiacenzeRetrived.Where(g => g.IdMagazzino == id).ToList(), saltaBarcodeInesistenti, id);
+                    }
+                }
+                /* IN BULK MODE __ FINE */
 
 
             }
@@ -719,7 +725,8 @@ namespace DataServiceWrapper.Handlers
         }
 
         /// <summary>
-        /// Errors are only logged, so the caller goes on to insert even if this delete failed.
+        /// Errors are logged and thrown on, so the caller does not insert beside rows it could not
+        /// delete.
         /// </summary>
         private void DeleteGiacenzaByIDMagazzino(int magID)
         {
@@ -741,6 +748,7 @@ namespace DataServiceWrapper.Handlers
             catch (Exception ex)
             {
                 logger.Error("DeleteGiacenzaByIDMagazzino -> ERRORE:\n" + ex.Message);
+                throw;
             }
         }
 
@@ -946,8 +954,8 @@ namespace DataServiceWrapper.Handlers
         }
 
         /// <summary>
-        /// Returns the first IdGiacenza for this warehouse and barcode. It returns null when there
-        /// is none or when the query fails, and the caller then inserts.
+        /// Returns the first IdGiacenza for this warehouse and barcode, or null when there is none.
+        /// A failed query throws, so the caller does not insert a second row.
         /// </summary>
         private int? IsProdottoPresente(SqlCommand command, string barcode, int idMAG)
         {
@@ -971,7 +979,7 @@ namespace DataServiceWrapper.Handlers
             catch (Exception ex)
             {
                 logger.Error("IsProdottoPresente -> ERRORE GENERALE:\n" + ex.Message);
-                ret = null;
+                throw;
             }
 
             return ret;
