@@ -52,9 +52,12 @@ namespace Tests
             Assert.Equal("Vite", f.Sql.Scalar("SELECT Campo2 FROM dbo.ImportFromFile WHERE Campo1 = N'A1'"));
             Assert.Equal("7", f.Sql.Scalar("SELECT Campo3 FROM dbo.ImportFromFile WHERE Campo1 = N'C3'"));
 
+            f.Sql.Execute("INSERT INTO tabTestateImportazione (idImportazione, tipofile, RigheIntestazione) VALUES (8, 2, 0);");
             BulkImport noLayout = Import(8, xml);
             Assert.False(noLayout.ImportFile());
-            Assert.Contains("Il file elaborato non contiene dati", noLayout.GetErrorDescription());
+            Assert.DoesNotContain("Problemi verificati durante il caricamento", noLayout.GetErrorDescription());
+            f.Sql.Execute("INSERT INTO tabdettaglioimportazione (idImportazione, idcampo, Lunghezza) VALUES (8, 1, 10), (8, 2, 30), (8, 3, 5);");
+            Assert.True(noLayout.ImportFile());
 
             File.WriteAllText(xml, "<Righe>" + Riga("A1", "Vite", "3", "<Extra>x</Extra>") + "</Righe>");
             BulkImport wider = Import(7, xml);
@@ -138,18 +141,23 @@ namespace Tests
         {
             f.Reset("", Many());
             string barcodes = string.Join(",", Enumerable.Range(1, 45).Select(i => "M" + i));
-            List<string> events = Download(Service(), barcodes, "1");
-            Assert.Equal(new[] { "progress Estrazione Dati in corso - Modalita MultiRichiesta 40/45", "progress Estrazione Dati in corso - Modalita MultiRichiesta 80/45" },
+            List<string> events = Download(Service(), barcodes, "1", whileRunning: ds => Assert.False(ds.GetGiacenzaBarcode("A", "1", ",")));
+            Assert.Equal(new[] { "progress Estrazione Dati in corso - Modalita MultiRichiesta 40/45", "progress Estrazione Dati in corso - Modalita MultiRichiesta 45/45" },
                 events.Where(e => e.Contains("MultiRichiesta")));
             Assert.Equal("complete Esecuzione Terminata", events.Last());
             Assert.Equal(45, f.Rows().Count);
 
-            f.Reset();
+            f.Reset("", Many());
             DataService stopped = Service();
-            stopped.StopExecution();
+            DataService.RaiseProgress stop = (m, cur, tot) => stopped.StopExecution();
+            stopped.OnProgress += stop;
             events = Download(stopped, barcodes, "1", "progress RICHIESTA INTERRUZIONE");
             Assert.Equal("progress RICHIESTA INTERRUZIONE 0/45", events.Last());
             Assert.Empty(f.Rows());
+            Assert.False(stopped.onDownload);
+            stopped.OnProgress -= stop;
+            Assert.Equal("complete Esecuzione Terminata", Download(stopped, barcodes, "1").Last());
+            Assert.Equal(45, f.Rows().Count);
         }
 
         [Fact]
@@ -167,8 +175,8 @@ namespace Tests
             return string.Concat(Enumerable.Range(1, 45).Select(i => "," + StockFixture.Giac(1, "M" + i, 1000 + i, i)));
         }
 
-        /// <summary>Starts the download and gathers its events until the last one expected.</summary>
-        private static List<string> Download(DataService ds, string barcodes, string warehouses, string last = "complete Esecuzione Terminata")
+        /// <summary>Starts the download, runs whileRunning, and gathers its events until the last one expected.</summary>
+        private static List<string> Download(DataService ds, string barcodes, string warehouses, string last = "complete Esecuzione Terminata", Action<DataService> whileRunning = null)
         {
             var events = new List<string>();
             var done = new ManualResetEventSlim();
@@ -177,6 +185,7 @@ namespace Tests
             ds.OnError += m => add("error " + m);
             ds.OnOperationComplete += m => add("complete " + m);
             Assert.True(ds.GetGiacenzaBarcode(barcodes, warehouses, ","));
+            whileRunning?.Invoke(ds);
             Assert.True(done.Wait(60000));
             lock (events) return events.ToList();
         }

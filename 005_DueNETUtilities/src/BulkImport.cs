@@ -139,11 +139,12 @@ namespace Due_NETUtilities
 
         /// <summary>
         /// Steps run in order: drop the staging table, recreate it sized to the layout, read the
-        /// file, bulk copy. Any exception stops the sequence and its text goes to Errore. The
-        /// result is false exactly when Errore is set.
+        /// file, bulk copy. A failed step or any exception stops the sequence and its text goes to
+        /// Errore, which each call starts empty. The result is false exactly when Errore is set.
         /// </summary>
         public bool ImportFile()
         {
+            this.Errore = null;
             SqlConnection conn = new SqlConnection("Data Source=" + this.ServerName + ";Initial Catalog=" + this.DatabaseName + ";User id=" + this.UserName + ";Password=" + this.Password + ";");
 
             try
@@ -152,9 +153,13 @@ namespace Due_NETUtilities
                 // The old table is dropped first so the new one has as many columns as the current
                 // layout.
                 String temp = EliminaTabellaImport(conn);
+                if (temp != "")
+                    throw new Exception(temp);
                 temp = CreaTabellaImport(conn, this.IdImportazione);
+                if (temp != "")
+                    throw new Exception(temp);
                 System.Data.DataTable dt = CreaDataTableDaFile(conn, this.IdImportazione, this.PathFile);
-                // Null covers both an unknown tipofile and any failure while reading the file.
+                // Null means an unknown tipofile; a failure while reading the file has thrown.
                 if (dt == null)
                     throw new NotImplementedException("Il file elaborato non contiene dati o non risulta valido. Verificare che il file da importare contenga almeno un foglio, ed i dati siano nel primo foglio.");
 
@@ -338,10 +343,9 @@ namespace Due_NETUtilities
         }
 
         /// <summary>
-        /// Chooses the provider by extension: ".xlsx" uses ACE 12, ".xls" uses Jet 4. The
-        /// comparison is case-sensitive, and any other extension leaves Provider unset, so the
-        /// connection cannot open. HDR=Yes treats the first row as headers; IMEX=1 reads mixed
-        /// columns as text.
+        /// Chooses the provider by extension, in any case: ".xlsx" uses ACE 12, ".xls" uses Jet 4.
+        /// Any other extension leaves Provider unset, so the connection cannot open. HDR=Yes treats
+        /// the first row as headers; IMEX=1 reads mixed columns as text.
         /// </summary>
         private System.Data.DataTable GetDataTableFromXLS(string path)
         {
@@ -352,12 +356,12 @@ namespace Due_NETUtilities
             connectionStringBuilder.DataSource = path;
 
             //HDR=Yes/No determines if the first row is considered a header or not
-            if (Path.GetExtension(path).Equals(".xlsx")) //For 2010 version
+            if (Path.GetExtension(path).Equals(".xlsx", StringComparison.OrdinalIgnoreCase)) //For 2010 version
             {
                 connectionStringBuilder.Provider = "Microsoft.ACE.OLEDB.12.0";
                 extendedProperties = "Excel 12.0;HDR=Yes;IMEX=1";
             }
-            else if (Path.GetExtension(path).Equals(".xls")) //for 97-03 version of excel
+            else if (Path.GetExtension(path).Equals(".xls", StringComparison.OrdinalIgnoreCase)) //for 97-03 version of excel
             {
                 connectionStringBuilder.Provider = "Microsoft.Jet.OLEDB.4.0";
                 extendedProperties = "Excel 8.0;HDR=Yes;IMEX=1";
@@ -370,12 +374,13 @@ namespace Due_NETUtilities
             {
                 conn.Open();
 
-                // Only the first row of the schema table is read; counter skips the rest. A
-                // workbook with no tables returns null.
+                // Only the first sheet of the schema table is read (a sheet's name ends in "$",
+                // a named range's does not); counter skips the rest. A workbook with no sheets
+                // returns null.
                 var dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables_Info, null);
                 foreach (DataRow dtRow in dt.Rows)
                 {
-                    if (counter == 0)
+                    if (counter == 0 && dtRow["TABLE_NAME"].ToString().TrimEnd('\'').EndsWith("$"))
                     {
                         using (OleDbCommand cmd = new OleDbCommand())
                         {
@@ -399,9 +404,9 @@ namespace Due_NETUtilities
 
         /// <summary>
         /// Characters not allowed in XML are stripped into a copy, which DataSet.ReadXml then
-        /// loads, and the first table is returned. The copy's path joins the folder and name
-        /// without a separator, so C:\data\in.xml produces C:\data2BitTest.xml. A document yielding
-        /// no tables makes Tables[0] throw.
+        /// loads, and the first table is returned. The copy is 2BitTest.xml in the file's own
+        /// folder, so C:\data\in.xml produces C:\data\2BitTest.xml. A document yielding no tables
+        /// makes Tables[0] throw.
         /// </summary>
         private System.Data.DataTable GetDataTableFromXML(string path)
         {
@@ -410,12 +415,12 @@ namespace Due_NETUtilities
             DataSet dt = new DataSet();
             using (TextReader tr = File.OpenText(path))
             {
-                using(StreamWriter sw = new StreamWriter(schemaXmlPath + "2BitTest.xml"))
+                using(StreamWriter sw = new StreamWriter(Path.Combine(schemaXmlPath, "2BitTest.xml")))
                 {
                     sw.Write(RemoveInvalidXmlChars(tr.ReadToEnd()));                    
                 }
             }
-            using (TextReader tr = File.OpenText(schemaXmlPath +"2BitTest.xml"))
+            using (TextReader tr = File.OpenText(Path.Combine(schemaXmlPath, "2BitTest.xml")))
             {
                 dt.ReadXml(tr);
             }
@@ -423,12 +428,14 @@ namespace Due_NETUtilities
         }
 
         /// <summary>
-        /// IsXmlChar is false for each half of a surrogate pair, so characters outside the Basic
-        /// Multilingual Plane are dropped too.
+        /// IsXmlChar is false for each half of a surrogate pair, so both halves of a pair are kept
+        /// apart from it: characters outside the Basic Multilingual Plane stay, lone halves go.
         /// </summary>
         string RemoveInvalidXmlChars(string text)
         {
-            return new string(text.Where(ch => System.Xml.XmlConvert.IsXmlChar(ch)).ToArray());
+            return new string(text.Where((ch, i) => System.Xml.XmlConvert.IsXmlChar(ch)
+                || (i + 1 < text.Length && char.IsSurrogatePair(ch, text[i + 1]))
+                || (i > 0 && char.IsSurrogatePair(text[i - 1], ch))).ToArray());
         }
 
 
@@ -459,7 +466,8 @@ namespace Due_NETUtilities
 
         /// <summary>
         /// Creates the staging table through the stored procedure, passing the number of fields in
-        /// the layout.
+        /// the layout. Returns "" on success, else the procedure's error text or the exception
+        /// message.
         /// </summary>
         private String CreaTabellaImport(SqlConnection conn, int idImportazione)
         {
@@ -484,14 +492,16 @@ namespace Due_NETUtilities
                 cmdCreate.Parameters.Add("@numColonne", SqlDbType.Int);
                 cmdCreate.Parameters["@numColonne"].Value = colonne;
 
-                SqlParameter parErrore = cmdCreate.Parameters.Add("@errore", SqlDbType.VarChar);
+                SqlParameter parErrore = cmdCreate.Parameters.Add("@errore", SqlDbType.VarChar, 8000);
                 cmdCreate.Parameters["@errore"].Value = "";
+                // The procedure writes its error text back into @errore.
+                parErrore.Direction = ParameterDirection.InputOutput;
 
                 cmdCreate.Connection = conn;
                 cmdCreate.ExecuteNonQuery();
                 cmdCreate.Dispose();
 
-                return parErrore.ToString();
+                return parErrore.Value.ToString();
             }
             catch (Exception ex)
             {
@@ -501,8 +511,9 @@ namespace Due_NETUtilities
 
         /// <summary>
         /// tipofile 0 is text: tiporiga "F" means fixed width, anything else means delimited by
-        /// SeparatoreCampo. 1 is a spreadsheet and 2 is XML. When no layout header row exists,
-        /// ExecuteScalar returns null, the unboxing throws, and null is returned.
+        /// SeparatoreCampo. 1 is a spreadsheet and 2 is XML; any other tipofile returns null. When
+        /// no layout header row exists, ExecuteScalar returns null and the unboxing throws: a
+        /// failure throws on to ImportFile, which keeps its text.
         /// </summary>
         private System.Data.DataTable CreaDataTableDaFile(SqlConnection conn, int idImportazione, String pathFile)
         {
@@ -563,7 +574,7 @@ namespace Due_NETUtilities
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
         }
 

@@ -83,8 +83,8 @@ namespace Due_NETUtilities
         public string Errore { get; set; }
         private WrapperConfigurator conf { get; set; }
         /// <summary>
-        /// Set only by StopExecution and never cleared. It is checked only between blocks of 40
-        /// barcodes and before the single request.
+        /// Set by StopExecution and cleared when GetGiacenzaBarcode starts a download. It is checked
+        /// only between blocks of 40 barcodes and before the single request.
         /// </summary>
         private bool AbortRequested = false;
 
@@ -161,14 +161,18 @@ namespace Due_NETUtilities
         }
 
         /// <summary>
-        /// Queues the download and returns at once. The result reflects Errore at that moment; the
-        /// outcome of the download arrives through OnError, OnProgress and OnOperationComplete,
-        /// raised on the background thread.
+        /// Queues the download and returns at once; while one runs (onDownload) another is refused
+        /// with false. The result reflects Errore at that moment; the outcome of the download
+        /// arrives through OnError, OnProgress and OnOperationComplete, raised on the background
+        /// thread.
         /// </summary>
         public bool GetGiacenzaBarcode(string csvBarcode, string csvMagazziniById, string separatore)
         {
             try
             {
+                if (this.onDownload)
+                    return false;
+
                 logger.Debug("GetGiacenzaBarcode -> Start time:" + DateTime.Now);
                 logger.Debug("GetGiacenzaBarcode -> List barcode:\n" + csvBarcode);
                 logger.Debug("GetGiacenzaBarcode -> List stock:\n" + csvMagazziniById);
@@ -189,6 +193,9 @@ namespace Due_NETUtilities
                 logger.Debug("GetGiacenzaBarcode -> List stock:" + this.listaMagazziniByIdAsync.Count());
 
                 this.MOD = new MakeOdataDownload(ExecAsincronousODATADownload);
+                this.AbortRequested = false;
+                this.Errore = null;
+                this.onDownload = true;
                 GetData();
                 if (this.Errore == "" || this.Errore == null)
                     return true;
@@ -229,8 +236,8 @@ namespace Due_NETUtilities
                     if (OnProgress != null)
                         OnProgress("Estrazione Dati in corso", 0, TotalValues);
 
-                    // With 95 barcodes, blocks of 40, 40 and 15 are sent. Progress reports i*40,
-                    // so the last report reads 120 of 95.
+                    // With 95 barcodes, blocks of 40, 40 and 15 are sent, and progress reads 40, 80
+                    // and 95 of 95.
                     if (listaArticoliByBarcodeAsync.Count() > 40)
                     {
                         //eseguo le singole query a blocchi di 40 alla volta
@@ -238,6 +245,7 @@ namespace Due_NETUtilities
                         {
                             if (this.AbortRequested)
                             {
+                                this.onDownload = false;
                                 if (OnProgress != null)
                                     OnProgress("RICHIESTA INTERRUZIONE", i * 40, listaArticoliByBarcodeAsync.Count());
                                 return;
@@ -253,7 +261,7 @@ namespace Due_NETUtilities
                             if (!this.AbortRequested)
                             {
                                 if (OnProgress != null)
-                                    OnProgress("Estrazione Dati in corso - Modalita MultiRichiesta", i * 40, TotalValues);
+                                    OnProgress("Estrazione Dati in corso - Modalita MultiRichiesta", Math.Min(i * 40, TotalValues), TotalValues);
                             }
                         }
                     }
@@ -261,6 +269,7 @@ namespace Due_NETUtilities
                     {
                         if (this.AbortRequested)
                         {
+                            this.onDownload = false;
                             return;
                         }
                         

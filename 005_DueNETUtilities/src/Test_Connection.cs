@@ -43,9 +43,10 @@ namespace Due_NETUtilities
             tmr = new System.Timers.Timer(5000); // 5 sec
             tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Elapsed);
             Starter = new StartConn(Connect);
-            // BeginInvoke returns at once, so StartTest does not wait for Open.
-            Starter.BeginInvoke(null, null);
+            // The clock starts first, so an Open that ends at once still finds it to stop.
             tmr.Start();
+            // BeginInvoke returns at once, so StartTest does not wait for Open.
+            Starter.BeginInvoke(Starter.EndInvoke, null);
         }
 
         // function for open the connection in asincronous
@@ -54,7 +55,9 @@ namespace Due_NETUtilities
             try
             {
                 Conn.Open();
-                TestResult = true;
+                // An Open that ends after the clock does not change the result the clock gave.
+                if (TestResult == null)
+                    TestResult = true;
             }
             catch
             {
